@@ -1,0 +1,6 @@
+namespace BeatSaber.Analytics.Gameplay.EventSenders
+{
+    public interface IBlockLevelGameplayEventSender
+    {
+    }
+}
