@@ -39,9 +39,6 @@ namespace Example
                     case "abort":
                         dispatcher.beatmapAttempt.SendAbortedLevel(JsonConvert.DeserializeObject<GameAnalyticsBeatmapLevelData>(parts[1]));
                         break;
-                    default:
-                        Console.Error.WriteLine($"Unknown line: {line}");
-                        break;
                 }
             }
         }
