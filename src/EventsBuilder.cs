@@ -115,6 +115,7 @@ namespace BeatSaber.Analytics.Gameplay
                 settings = settings as SpaceshipSegmentEventSettingsField,
                 duration_s = 0
             });
+            _cache.UpdateSeqNum(segmentId, _currentSeqNum);
 
             return this;
         }
@@ -143,8 +144,8 @@ namespace BeatSaber.Analytics.Gameplay
             }
         
             SetupSegmentFields(segmentName, segmentId, segmentState.Type, segmentState.Settings);
-            // Continues numbering from the last Build; a segment never built still has SeqNum 0
-            // here, so its next event gets 0.
+            // Continues numbering from the last Build, or after the start event for a segment
+            // never built.
             _currentSeqNum = segmentState.SeqNum;
 
             return this;

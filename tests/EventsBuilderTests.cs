@@ -38,6 +38,15 @@ namespace GameplayAnalytics.Tests
         }
 
         [Fact]
+        public void ForSegment_StartedButNotBuilt_ContinuesAfterStart()
+        {
+            _factory.Create().StartSegment("level", SpaceshipSegmentType.Main);
+            var end = _factory.Create().ForSegment("level").EndSegment().Build();
+
+            Assert.Equal(2, end[0].seq_num);
+        }
+
+        [Fact]
         public void HasOngoingSegment_UntilEndIsBuilt()
         {
             var builder = _factory.Create();
