@@ -112,7 +112,7 @@ namespace BeatSaber.Analytics.Gameplay
                 seg_name = segmentName,
                 seg_type = type.Value,
                 event_type = SpaceshipEventType.Start.Value,
-                settings = settings as SpaceshipSegmentEventSettingsField,
+                settings = settings,
                 duration_s = 0
             });
             _cache.UpdateSeqNum(segmentId, _currentSeqNum);
