@@ -151,7 +151,7 @@ namespace BeatSaber.Analytics.Gameplay.EventSenders
                 }
 
                 // The mask is sent as a float, so values above 2^24 may lose bits.
-                builder.WithMetric("mission_completion_objective_mask", SpaceshipMetricType.Outcome, (float)eventData.missionCompletionMask);
+                builder.WithMetric("mission_completion_objective_mask", SpaceshipMetricType.Outcome, eventData.missionCompletionMask);
             }
 
             // Restart is checked first, so quit is not recorded when both flags are set.
